@@ -23,7 +23,7 @@ namespace GeoSigmaDrawLib
 			{
 				bReadParams = true;
 				mWellTableInfos = new WellTableColumanMgr();
-				string filename = AppDomain.CurrentDomain.BaseDirectory + "WellDataConfig.xml";
+				string filename = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WellDataConfig.xml");
 				XmlDocument doc = new XmlDocument();
 				doc.Load(filename);
 				XmlNode? root = doc.DocumentElement;

@@ -55,6 +55,8 @@ struct View {
     int sl = 0, st = 0, sr = 800, sb = 600;
     double wl = 0, wt = 600, wr = 800, wb = 0;
     uint64_t selectedWell = 0;
+    vector<int64_t> selection;
+    vector<string> mapLayers;  // layers that map tile images were added for
 };
 struct Well { string name; double top, bottom, ratio; uint64_t parent; vector<uint64_t> tracks; vector<int> types; };
 struct MeshMetadata { int version, rows, columns; } __attribute__((packed));
@@ -590,6 +592,43 @@ EXPORT double XyGetCurveLength(void* pXy, int64_t pos) {
     return len;
 }
 
+// ---------------------------------------------------------------- selection
+EXPORT void ActiveElements(void* p, const int64_t* pos, int n) { V(p)->selection.assign(pos, pos + n); }
+EXPORT int SelectGetCount(void* p) { return (int)V(p)->selection.size(); }
+
+static bool Inside(const vector<Node>& polygon, const Node& pt) {
+    bool in = false;
+    for (size_t i = 0, j = polygon.size() - 1; i < polygon.size(); j = i++) {
+        const Node &a = polygon[i], &b = polygon[j];
+        if ((a.y > pt.y) != (b.y > pt.y) && pt.x < (b.x - a.x) * (pt.y - a.y) / (b.y - a.y) + a.x) in = !in;
+    }
+    return in;
+}
+// The first selected curve is the range. Selects the elements (of the type, when one is given)
+// with at least the factor of their nodes inside it; returns how many.
+static int SelectInRange(View* v, int type, double factor) {
+    Element* range = nullptr;
+    for (int64_t pos : v->selection)
+        if (Element* e = FindElement(v->xy, pos))
+            if (e->type == TYPE_CURVE && e->nodes.size() > 2) {
+                range = e;
+                break;
+            }
+    if (!range) return 0;
+    vector<int64_t> selected;
+    for (auto& e : v->xy->elements) {
+        if (&e == range || e.nodes.empty() || (type && e.type != type)) continue;
+        size_t in = std::count_if(e.nodes.begin(), e.nodes.end(), [&](const Node& n) { return Inside(range->nodes, n); });
+        if (in >= factor * e.nodes.size() - 1e-9) selected.push_back(e.pos);
+    }
+    v->selection = selected;
+    return (int)selected.size();
+}
+EXPORT int SelectInCurveRange(void* p) { return SelectInRange(V(p), 0, 1); }
+EXPORT int SelectInCurveRangeEx(void* p, double factor) { return SelectInRange(V(p), 0, factor); }
+EXPORT int SelectTypeInCurveRange(void* p, int type) { return SelectInRange(V(p), type, 1); }
+EXPORT int SelectTypeInCurveRangeEx(void* p, int type, double factor) { return SelectInRange(V(p), type, factor); }
+
 // ---------------------------------------------------------------- ranges
 struct Range {
     double minX = HUGE_VAL, minY = HUGE_VAL, maxX = -HUGE_VAL, maxY = -HUGE_VAL;
@@ -919,8 +958,19 @@ EXPORT BOOL ExportImageFile(void*, const char* file, int width, int height, int)
 EXPORT void* StyleLibraryListGroup() { return EmptyBStr(); }
 EXPORT void* StyleLibraryListStyle(const char*) { return EmptyBStr(); }
 EXPORT void* XyGetElement(void*, const char*) { return EmptyBStr(); }
+EXPORT void* GetSigmaViewItemProperty(void*, const char*, const char*) { return EmptyBStr(); }
 // "<width>,<height>": a legend of nothing has no height.
 EXPORT void* XyLegendMeasure(void*, double width, int, const char*) { return BStr(Num(width) + ",0"); }
+
+// ---------------------------------------------------------------- map tiles: no download, the layer is remembered
+EXPORT BOOL AddSigmaViewItemMapImage(void* p, const char* layer, const char*) {
+    V(p)->mapLayers.push_back(layer);
+    return 1;
+}
+EXPORT BOOL IsSigmaViewMapView(void* p, const char* layer) {
+    auto& layers = V(p)->mapLayers;
+    return std::find(layers.begin(), layers.end(), layer) != layers.end();
+}
 
 // ---------------------------------------------------------------- long tasks: done at once, progress reported once
 typedef void (*ProgressCallback)(int done, int total);
