@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using System.Windows.Forms;
 using GeoSigmaDrawLib;
 using Xunit;
 
@@ -59,36 +58,20 @@ namespace GeoSigmaDrawLib.Tests
         {
             Assert.Throws<InvalidOperationException>(() => UiDispatcher.Instance.Post(() => { }));
 
-            int uiThreadId = 0;
-            var ready = new ManualResetEventSlim();
-            var uiThread = new Thread(() =>
+            int uiThreadId = UiHost.Shared.Run(() =>
             {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-                uiThreadId = Thread.CurrentThread.ManagedThreadId;
                 UiDispatcher.Instance.Initialize(SynchronizationContext.Current);
-                ready.Set();
-                Application.Run();
+                return Thread.CurrentThread.ManagedThreadId;
             });
-            uiThread.SetApartmentState(ApartmentState.STA);
-            uiThread.Start();
-            ready.Wait();
-            try
-            {
-                Assert.Equal(uiThreadId, UiDispatcher.Instance.RequestSend(() => Thread.CurrentThread.ManagedThreadId));
-                Assert.Equal(uiThreadId + 1, await UiDispatcher.Instance.RequestAsync(id => id + 1, uiThreadId));
+            Assert.Equal(uiThreadId, UiDispatcher.Instance.RequestSend(() => Thread.CurrentThread.ManagedThreadId));
+            Assert.Equal(uiThreadId + 1, await UiDispatcher.Instance.RequestAsync(id => id + 1, uiThreadId));
 
-                var posted = new TaskCompletionSource<int>();
-                UiDispatcher.Instance.Post(id => posted.SetResult(id), Thread.CurrentThread.ManagedThreadId);
-                Assert.Equal(Thread.CurrentThread.ManagedThreadId, await posted.Task);
+            var posted = new TaskCompletionSource<int>();
+            UiDispatcher.Instance.Post(id => posted.SetResult(id), Thread.CurrentThread.ManagedThreadId);
+            Assert.Equal(Thread.CurrentThread.ManagedThreadId, await posted.Task);
 
-                Task<int> failed = UiDispatcher.Instance.RequestAsync<int>(() => throw new FormatException());
-                await Assert.ThrowsAsync<FormatException>(() => failed);
-            }
-            finally
-            {
-                UiDispatcher.Instance.Post(Application.ExitThread);
-                uiThread.Join();
-            }
+            Task<int> failed = UiDispatcher.Instance.RequestAsync<int>(() => throw new FormatException());
+            await Assert.ThrowsAsync<FormatException>(() => failed);
         }
 
         [Fact]
