@@ -974,19 +974,11 @@ EXPORT BOOL IsSigmaViewMapView(void* p, const char* layer) {
 
 // ---------------------------------------------------------------- long tasks: done at once, progress reported once
 typedef void (*ProgressCallback)(int done, int total);
-EXPORT void* DownloadSigmaViewItemMapView(void*, int, const char*, const char*, const char*, const char*, int, ProgressCallback cb) {
+static void* Done(ProgressCallback cb) {
     if (cb) cb(1, 1);
     return nullptr;
 }
-EXPORT void* KedCSVIDWGenerateFacies(const char*, const char*, const char*, double, int, int, int, BOOL, ProgressCallback cb) {
-    if (cb) cb(1, 1);
-    return nullptr;
-}
-EXPORT void* KedCSVNNGenerateFacies(const char*, const char*, const char*, double, double, int, int, BOOL, ProgressCallback cb) {
-    if (cb) cb(1, 1);
-    return nullptr;
-}
-EXPORT void* KedProcessExistingGrd(void*, const char*, const char*, ProgressCallback cb) {
-    if (cb) cb(1, 1);
-    return nullptr;
-}
+EXPORT void* DownloadSigmaViewItemMapView(void*, int, const char*, const char*, const char*, const char*, int, ProgressCallback cb) { return Done(cb); }
+EXPORT void* KedCSVIDWGenerateFacies(const char*, const char*, const char*, double, int, int, int, BOOL, ProgressCallback cb) { return Done(cb); }
+EXPORT void* KedCSVNNGenerateFacies(const char*, const char*, const char*, double, double, int, int, BOOL, ProgressCallback cb) { return Done(cb); }
+EXPORT void* KedProcessExistingGrd(void*, const char*, const char*, ProgressCallback cb) { return Done(cb); }

@@ -133,7 +133,7 @@ namespace GeoSigmaDrawLib.Tests
         }
     }
 
-    public class SecurityTests : IClassFixture<LicenseServers>
+    public class SecurityTests : IClassFixture<LicenseServers>, IDisposable
     {
         private static readonly string LicenseFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Constrction.lic");
         private readonly LicenseServers servers;
@@ -141,6 +141,11 @@ namespace GeoSigmaDrawLib.Tests
         public SecurityTests(LicenseServers servers)
         {
             this.servers = servers;
+        }
+
+        public void Dispose()
+        {
+            File.Delete(LicenseFile);
         }
 
         /// <summary>
@@ -192,7 +197,6 @@ namespace GeoSigmaDrawLib.Tests
             finally
             {
                 AppDomain.Unload(domain);
-                File.Delete(LicenseFile);
             }
         }
 
@@ -200,18 +204,11 @@ namespace GeoSigmaDrawLib.Tests
         public void ServerRefusalReachesTheEventAndOpensTheDialog()
         {
             var statuses = new BlockingCollection<(int, string)>();
-            try
-            {
-                UiHost host = UiHost.Shared;
-                Security security = CheckServerLicense(host, (status, message) => statuses.Add((status, message)));
-                Assert.True(statuses.TryTake(out var first, 10000));
-                Assert.Equal((0, "许可服务器 19527 拒绝了本机的许可"), first);
-                security.CloseLicense();
-            }
-            finally
-            {
-                File.Delete(LicenseFile);
-            }
+            UiHost host = UiHost.Shared;
+            Security security = CheckServerLicense(host, (status, message) => statuses.Add((status, message)));
+            Assert.True(statuses.TryTake(out var first, 10000));
+            Assert.Equal((0, "许可服务器 19527 拒绝了本机的许可"), first);
+            security.CloseLicense();
         }
 
         [Fact]
@@ -233,79 +230,56 @@ namespace GeoSigmaDrawLib.Tests
             {
                 DrawerConfig.Instance.SetConfigValue("LicenseServer", "RootUrl", LicenseServers.Url);
                 DrawerConfig.Instance.Save();
-                File.Delete(LicenseFile);
             }
         }
 
         [Fact]
         public void ServerConfigCancelKeepsTheAddress()
         {
-            try
-            {
-                UiHost host = UiHost.Shared;
-                Security security = CheckServerLicense(host);
-                host.Post(async () => await security.ShowServerConfig());
-                host.CloseDialog<FrmLicenseServerConfig>(d => LabelText(d).StartsWith("当前服务器地址"), "取消", d => d.Url = LicenseServers.OtherUrl);
+            UiHost host = UiHost.Shared;
+            Security security = CheckServerLicense(host);
+            host.Post(async () => await security.ShowServerConfig());
+            host.CloseDialog<FrmLicenseServerConfig>(d => LabelText(d).StartsWith("当前服务器地址"), "取消", d => d.Url = LicenseServers.OtherUrl);
 
-                Assert.Equal(LicenseServers.Url, new DrawerConfig().FindConfigValue("LicenseServer", "RootUrl", ""));
-                Assert.Equal(LicenseServers.Url, DrawerConfig.Instance.FindConfigValue("LicenseServer", "RootUrl", ""));
-                security.CloseLicense();
-            }
-            finally
-            {
-                File.Delete(LicenseFile);
-            }
+            Assert.Equal(LicenseServers.Url, new DrawerConfig().FindConfigValue("LicenseServer", "RootUrl", ""));
+            Assert.Equal(LicenseServers.Url, DrawerConfig.Instance.FindConfigValue("LicenseServer", "RootUrl", ""));
+            security.CloseLicense();
         }
 
         [Fact]
         public void CloseLicenseAfterARefusalSendsNoOfflineNotice()
         {
             var statuses = new BlockingCollection<(int, string)>();
-            try
-            {
-                UiHost host = UiHost.Shared;
-                Security security = CheckServerLicense(host, (status, message) => statuses.Add((status, message)));
-                Assert.True(statuses.TryTake(out _, 10000));
-                security.CloseLicense();
-                Assert.False(statuses.TryTake(out _, 1000));
-                Assert.DoesNotContain(servers.Requests, r => r.StartsWith("POST /license/offline"));
-            }
-            finally
-            {
-                File.Delete(LicenseFile);
-            }
+            UiHost host = UiHost.Shared;
+            Security security = CheckServerLicense(host, (status, message) => statuses.Add((status, message)));
+            Assert.True(statuses.TryTake(out _, 10000));
+            security.CloseLicense();
+            Assert.False(statuses.TryTake(out _, 1000));
+            Assert.DoesNotContain(servers.Requests, r => r.StartsWith("POST /license/offline"));
         }
 
         [Fact]
         public void LicenseLinesAreParsedInOrder()
         {
-            try
-            {
-                WriteLicense("Map", "2.1", "Company", "Dept", "User", "Contact", "Machine", "2026-01-31", "2027-06-30", "1", "1", "1");
-                LicenseInfo info = Security.CurentLicenseInfo;
-                Assert.Equal(("Map", "2.1", "Machine"), (info.Products, info.Version, info.MachineInfo));
-                Assert.Equal((new DateTime(2026, 1, 31), new DateTime(2027, 6, 30)), (info.StartDate, info.ExpireDate));
-                Assert.Equal((true, true, true), (info.LimitDate, info.UnlimitMachine, info.IsNetServer));
+            WriteLicense("Map", "2.1", "Company", "Dept", "User", "Contact", "Machine", "2026-01-31", "2027-06-30", "1", "1", "1");
+            LicenseInfo info = Security.CurentLicenseInfo;
+            Assert.Equal(("Map", "2.1", "Machine"), (info.Products, info.Version, info.MachineInfo));
+            Assert.Equal((new DateTime(2026, 1, 31), new DateTime(2027, 6, 30)), (info.StartDate, info.ExpireDate));
+            Assert.Equal((true, true, true), (info.LimitDate, info.UnlimitMachine, info.IsNetServer));
 
-                WriteLicense("Map", "2.1", "Company", "Dept", "User", "Contact", "Machine", "not a date", "2027-06-30", "0", "2", "yes");
-                info = Security.CurentLicenseInfo;
-                Assert.Equal(default(DateTime), info.StartDate);
-                Assert.Equal((false, false, false), (info.LimitDate, info.UnlimitMachine, info.IsNetServer));
+            WriteLicense("Map", "2.1", "Company", "Dept", "User", "Contact", "Machine", "not a date", "2027-06-30", "0", "2", "yes");
+            info = Security.CurentLicenseInfo;
+            Assert.Equal(default(DateTime), info.StartDate);
+            Assert.Equal((false, false, false), (info.LimitDate, info.UnlimitMachine, info.IsNetServer));
 
-                WriteLicense("Map", "2.1", "Company");
-                info = Security.CurentLicenseInfo;
-                Assert.Equal(("Company", null), (info.Company, info.Department));
-                Assert.Equal((default(DateTime), false, false), (info.ExpireDate, info.LimitDate, info.IsNetServer));
+            WriteLicense("Map", "2.1", "Company");
+            info = Security.CurentLicenseInfo;
+            Assert.Equal(("Company", null), (info.Company, info.Department));
+            Assert.Equal((default(DateTime), false, false), (info.ExpireDate, info.LimitDate, info.IsNetServer));
 
-                File.Delete(LicenseFile);
-                WriteLicense();
-                File.Delete(LicenseFile);
-                Assert.Null(Security.CurentLicenseInfo);
-            }
-            finally
-            {
-                File.Delete(LicenseFile);
-            }
+            WriteLicense();
+            File.Delete(LicenseFile);
+            Assert.Null(Security.CurentLicenseInfo);
         }
     }
 }
