@@ -4821,12 +4821,11 @@ namespace GeoSigmaDrawLib
     /// </summary>
     public object Clone()
     {
-        // The copy is given this object's pView, so both objects wrap one native view. Whichever
-        // is disposed first with AutoReleaseView true destroys the view for both, and the other is
-        // left holding a handle that is no longer valid.
+        // The copy wraps this object's pView and leaves its release to this object.
         return new GeoSigmaXY(eViewType.plane)
         {
-            pView = this.pView
+            pView = this.pView,
+            AutoReleaseView = false
         };
     }
 

@@ -69,7 +69,7 @@ namespace GeoSigma.SigmaDrawerUtil
         public async Task SendOfflineAsync()
         {
             using (var content = new StringContent(string.Empty))
-            using (HttpResponseMessage response = await Client.PostAsync(BuildUrl(UrlRootPath, "offline"), content))
+            using (HttpResponseMessage response = await Client.PostAsync(BuildUrl(UrlRootPath, "offline"), content).ConfigureAwait(false))
             {
                 response.EnsureSuccessStatusCode();
             }

@@ -99,6 +99,7 @@ static void* BStr(const string& utf8) {
 }
 
 void* EmptyBStr() { return BStr(""); }
+void* EmptyText() { return Dup(""); }
 
 static string Utf16ToUtf8(const char16_t* text) {
     size_t n = 0;

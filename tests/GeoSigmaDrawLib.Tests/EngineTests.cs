@@ -87,6 +87,17 @@ namespace GeoSigmaDrawLib.Tests
         }
 
         [Fact]
+        public void DisposedCloneLeavesTheViewToTheOriginal()
+        {
+            var view = new GeoSigmaXY();
+            view.FindAddLayer("A", false);
+            view.FindAddLayer("B", false);
+            ((GeoSigmaXY)view.Clone()).Dispose();
+            Assert.Equal("A\nB\n", view.GetLayers());
+            view.Dispose();
+        }
+
+        [Fact]
         public void PointsAndCurvesComeBackOut()
         {
             using var view = new GeoSigmaXY();

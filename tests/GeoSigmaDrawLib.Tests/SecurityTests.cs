@@ -181,6 +181,11 @@ namespace GeoSigmaDrawLib.Tests
             return security;
         }
 
+        private int OfflineNotices()
+        {
+            return servers.Requests.Count(r => r.StartsWith("POST /license/offline"));
+        }
+
         [Fact]
         public void MachineLicenseIsRefusedAndTheApplicationExits()
         {
@@ -251,11 +256,25 @@ namespace GeoSigmaDrawLib.Tests
         {
             var statuses = new BlockingCollection<(int, string)>();
             UiHost host = UiHost.Shared;
+            int offline = OfflineNotices();
             Security security = CheckServerLicense(host, (status, message) => statuses.Add((status, message)));
             Assert.True(statuses.TryTake(out _, 10000));
             security.CloseLicense();
             Assert.False(statuses.TryTake(out _, 1000));
-            Assert.DoesNotContain(servers.Requests, r => r.StartsWith("POST /license/offline"));
+            Assert.Equal(offline, OfflineNotices());
+        }
+
+        [Fact]
+        public void OfflineNoticeWaitedOnTheUiThreadReturns()
+        {
+            int offline = OfflineNotices();
+            var connection = new LicenseServerConnection { UrlRootPath = LicenseServers.Url };
+            UiHost.Shared.Run(() =>
+            {
+                connection.SendOfflineAsync().GetAwaiter().GetResult();
+                return 0;
+            });
+            Assert.True(SpinWait.SpinUntil(() => OfflineNotices() == offline + 1, 5000));
         }
 
         [Fact]
