@@ -568,9 +568,13 @@ namespace GeoSigmaDrawLib
                 throw new ArgumentException("pXy 不能为 IntPtr.Zero");
             }
 
+            // A handle this object owned is destroyed before the adopted one replaces it.
+            if (this.OwnXy && this.pXy != IntPtr.Zero && this.pXy != pXy)
+            {
+                DestroyXy(this.pXy);
+            }
+
             this.pXy = pXy;
-            // Ownership is dropped even if this object previously owned another handle. That
-            // earlier handle is overwritten without being destroyed.
             this.OwnXy = false;
         }
 
@@ -811,7 +815,12 @@ namespace GeoSigmaDrawLib
                 // When the scales are equal, the width branch is taken. The fitting axis is
                 // rounded back to about the requested size. The other axis is rounded up with
                 // Ceiling so the map extent is not cut off by a fraction of a pixel.
-                if (xScale >= yScale)
+                if (xScale <= 0 && yScale <= 0)
+                {
+                    w = 0;
+                    h = 0;
+                }
+                else if (xScale >= yScale)
                 {
                     w = (int)Math.Round(x / scale);
                     h = (int)Math.Ceiling(y / scale);
@@ -1015,7 +1024,7 @@ namespace GeoSigmaDrawLib
                 File.WriteAllText(resultFile, result, Encoding.Default);
             }
 
-            Marshal.FreeBSTR(Marshal.StringToBSTR(result));
+            Marshal.FreeBSTR(ptr);
             return result;
         }
 

@@ -37,7 +37,7 @@ namespace GeoSigmaDrawLib
 						WellTableColumnInfo wlcolInfo = new();
 						wlcolInfo.tabname = tabid;
 						wlcolInfo.tabnameCH = tabname;
-						XmlNodeList? cols = item.ChildNodes;
+						XmlNodeList? cols = item.SelectNodes("*");
 						wlcolInfo.colNames = new String[cols.Count];
 						wlcolInfo.colNamesCH = new String[cols.Count];
 						int i = 0;
@@ -210,7 +210,8 @@ namespace GeoSigmaDrawLib
 		public void GetWellTrackData(ulong trackHandle, ref string dataType, ref String [] colName, ref String[,] strData)
 		{
 			String json = "";
-			this.GetWellTrackDataJson(trackHandle, ref json);
+			if (!this.GetWellTrackDataJson(trackHandle, ref json))
+				return;
 			var jarr = JObject.Parse(json);
 			dataType = (string)jarr["dataType"];
 			JArray? jCols = (JArray?)jarr["columnName"];

@@ -51,15 +51,15 @@ namespace GeoSigmaDrawLib
         public int downloadProgress;
         /// <summary>
         /// Kept in a field so the delegate handed to native code stays reachable while the download
-        /// reports progress. It is bound to the instance that started the latest download.
+        /// reports progress. Each instance keeps the delegate of its latest download.
         /// </summary>
-        private static GeoSigmaLib.MapDownloadProgressCallback _progressCallback;
+        private GeoSigmaLib.MapDownloadProgressCallback _progressCallback;
         private IntPtr p_Facies;
         /// <summary>
         /// Kept in a field for the same reason as _progressCallback, while native facies generation
         /// is running.
         /// </summary>
-        private static GeoSigmaLib.FaciesProgressCallback _faciesProgressCallback;
+        private GeoSigmaLib.FaciesProgressCallback _faciesProgressCallback;
 
         public string MapUrlString { get; set; } = "https://wprd02.is.autonavi.com/appmaptile?style=6&x={x}&y={y}&z={z}&scl=2";
         public string MapBorderLayer { get; set; } = "";
@@ -514,7 +514,7 @@ namespace GeoSigmaDrawLib
 
             // FromHbitmap makes its own GDI+ copy, so the HBITMAP can be deleted before the image
             // is saved.
-            System.Drawing.Image img = System.Drawing.Image.FromHbitmap(hBmp);
+            using System.Drawing.Image img = System.Drawing.Image.FromHbitmap(hBmp);
             DrawerData.DeleteHBITMAP(hBmp);
             // Always written as PNG, whatever extension outputFile has.
             img.Save(outputFile, System.Drawing.Imaging.ImageFormat.Png);
@@ -1623,11 +1623,15 @@ namespace GeoSigmaDrawLib
         {
             string fileName = string.Empty;
 
-            SaveFileDialog saveFileDialog = new SaveFileDialog();
+            using SaveFileDialog saveFileDialog = new SaveFileDialog();
             saveFileDialog.Filter = SurfaceSaveAsDialogFilter();
             if (saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 fileName = saveFileDialog.FileName;
+            }
+            else
+            {
+                return;
             }
             // FilterIndex is 1-based and native code takes a 0-based index, so picking the fourth
             // entry, CPS3, sends 3.
@@ -1640,11 +1644,15 @@ namespace GeoSigmaDrawLib
         {
             string fileName = string.Empty;
 
-            SaveFileDialog saveFileDialog = new SaveFileDialog();
+            using SaveFileDialog saveFileDialog = new SaveFileDialog();
             saveFileDialog.Filter = "XYZ File (*.xyz)|*.xyz|All Files(*.*)|*.*||";
             if (saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 fileName = saveFileDialog.FileName;
+            }
+            else
+            {
+                return;
             }
             GeoSigmaLib.SaveDataPointOnly(pView, fileName, position);
         }
@@ -2006,7 +2014,7 @@ namespace GeoSigmaDrawLib
             if (p == IntPtr.Zero)
                 return string.Empty;
             string s = Marshal.PtrToStringBSTR(p);
-            Marshal.FreeBSTR(Marshal.StringToBSTR(s));
+            Marshal.FreeBSTR(p);
             return s;
         }
 
@@ -2016,7 +2024,7 @@ namespace GeoSigmaDrawLib
             if (p == IntPtr.Zero)
                 return string.Empty;
             string s = Marshal.PtrToStringBSTR(p);
-            Marshal.FreeBSTR(Marshal.StringToBSTR(s));
+            Marshal.FreeBSTR(p);
             return s;
         }
 
@@ -2026,7 +2034,7 @@ namespace GeoSigmaDrawLib
             if (p == IntPtr.Zero)
                 return string.Empty;
             string s = Marshal.PtrToStringBSTR(p);
-            Marshal.FreeBSTR(Marshal.StringToBSTR(s));//释放内存
+            Marshal.FreeBSTR(p);//释放内存
             return s;
         }
 
@@ -4774,8 +4782,10 @@ namespace GeoSigmaDrawLib
         {
             IntPtr pBuff = Marshal.StringToHGlobalAnsi(elementData);
             int nLen = Encoding.Default.GetByteCount(elementData);
-            var valuesPtr = Marshal.UnsafeAddrOfPinnedArrayElement(values, 0);
+            GCHandle hValues = GCHandle.Alloc(values, GCHandleType.Pinned);
+            var valuesPtr = hValues.AddrOfPinnedObject();
             Int64 newPosition = GeoSigmaLib.SectionAddNew(pView, pBuff, nLen, valuesPtr, values.Length, layerName);
+            hValues.Free();
             Marshal.FreeHGlobal(pBuff);
             return newPosition;
         }
@@ -4821,9 +4831,11 @@ namespace GeoSigmaDrawLib
     /// </summary>
     public object Clone()
     {
-        // The copy wraps this object's pView and leaves its release to this object.
-        return new GeoSigmaXY(eViewType.plane)
+        // The copy wraps this object's pView and leaves its release to this object. It is built
+        // with a type outside the three, so no native view of its own is created and lost.
+        return new GeoSigmaXY((eViewType)(-1))
         {
+            mViewType = eViewType.plane,
             pView = this.pView,
             AutoReleaseView = false
         };

@@ -57,14 +57,14 @@ public static class NativeLibraryPathRegistrar
         // MainModule can be null, so the file name is read through a null-conditional.
         var mainModule = Process.GetCurrentProcess().MainModule;
         string exePath = mainModule?.FileName;
-        if (string.IsNullOrEmpty(exePath))
-        {
-            throw new InvalidOperationException("无法获取当前进程的可执行文件路径。");
-        }
         if (string.IsNullOrWhiteSpace(exePath))
         {
             exePath = AppDomain.CurrentDomain.BaseDirectory;
             return exePath;
+        }
+        if (string.IsNullOrEmpty(exePath))
+        {
+            throw new InvalidOperationException("无法获取当前进程的可执行文件路径。");
         }
 
         return Path.GetDirectoryName(exePath) ?? throw new InvalidOperationException("可执行文件路径无效。");

@@ -903,7 +903,12 @@ static string Key(const char* kind, uint64_t h, int type = 0, int ttype = 0) {
     return string(kind) + ":" + std::to_string(h) + ":" + std::to_string(type) + ":" + std::to_string(ttype);
 }
 EXPORT BOOL SetWellTrackDataJson(void*, uint64_t t, const char* j, int n) { return SetJson(Key("track", t), j, n); }
-EXPORT BOOL GetWellTrackDataJson(void*, uint64_t t, char** j, int* n) { return GetJson(Key("track", t), EmptyTable, j, n); }
+// Only a track (a well object with a parent) has track data.
+EXPORT BOOL GetWellTrackDataJson(void*, uint64_t t, char** j, int* n) {
+    auto it = wells.find(t);
+    if (it == wells.end() || !it->second.parent) return 0;
+    return GetJson(Key("track", t), EmptyTable, j, n);
+}
 EXPORT BOOL SetWellTrajectoryDatasJson(uint64_t w, const char* j, int n) { return SetJson(Key("trajectory", w), j, n); }
 EXPORT BOOL GetWellTrajectoryDatasJson(uint64_t w, char** j, int* n) { return GetJson(Key("trajectory", w), EmptyTable, j, n); }
 EXPORT BOOL SetWellObjectAttributesJson(void*, uint64_t o, int type, int ttype, const char* j, int n) {

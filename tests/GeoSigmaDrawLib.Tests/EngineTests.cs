@@ -228,6 +228,9 @@ namespace GeoSigmaDrawLib.Tests
             well.GetWellTrackData(tracks[1], ref dataType, ref columns, ref data);
             Assert.Empty(columns);
             Assert.Empty(data);
+            // a handle that is not a track has no data and leaves the results as they were
+            well.GetWellTrackData(wellHandle, ref dataType, ref columns, ref data);
+            Assert.Equal("", dataType);
             Assert.True(GeoSigmaWellPoleXY.GetWellTrajectoryDatasJson(wellHandle, ref columns, ref data));
             Assert.Empty(columns);
             Assert.Equal("分层数据", GeoSigmaWellPoleXY.mWellTableInfos.getTableCHName("Stratification"));
