@@ -62,10 +62,6 @@ public static class NativeLibraryPathRegistrar
             exePath = AppDomain.CurrentDomain.BaseDirectory;
             return exePath;
         }
-        if (string.IsNullOrEmpty(exePath))
-        {
-            throw new InvalidOperationException("无法获取当前进程的可执行文件路径。");
-        }
 
         return Path.GetDirectoryName(exePath) ?? throw new InvalidOperationException("可执行文件路径无效。");
     }

@@ -905,8 +905,8 @@ static string Key(const char* kind, uint64_t h, int type = 0, int ttype = 0) {
 EXPORT BOOL SetWellTrackDataJson(void*, uint64_t t, const char* j, int n) { return SetJson(Key("track", t), j, n); }
 // Only a track (a well object with a parent) has track data.
 EXPORT BOOL GetWellTrackDataJson(void*, uint64_t t, char** j, int* n) {
-    auto it = wells.find(t);
-    if (it == wells.end() || !it->second.parent) return 0;
+    uint64_t well;
+    if (!GetWellBaseObjectParent(t, &well)) return 0;
     return GetJson(Key("track", t), EmptyTable, j, n);
 }
 EXPORT BOOL SetWellTrajectoryDatasJson(uint64_t w, const char* j, int n) { return SetJson(Key("trajectory", w), j, n); }
