@@ -1856,8 +1856,7 @@ namespace GeoSigmaDrawLib
             }
 
             // Every field must parse as a long, or long.Parse throws FormatException.
-            var result = positions.Split(',').Select(text => long.Parse(text));
-            return result?.ToList();
+            return positions.Split(',').Select(text => long.Parse(text)).ToList();
         }
 
         public void LayerElementOrderTop(string layer, bool withSubLayer = true)

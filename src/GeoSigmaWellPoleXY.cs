@@ -530,9 +530,8 @@ namespace GeoSigmaDrawLib
 			{
                 byte[] buffer = new byte[datalen];
                 System.Runtime.InteropServices.Marshal.Copy(xmlBytesPtr, buffer, 0, datalen);
-                Byte[] bytes = buffer;
 				Encoding enc = System.Text.Encoding.GetEncoding("GB2312");
-				strResult = enc.GetString(bytes);
+				strResult = enc.GetString(buffer);
 				GeoSigmaLib.FreeByteArray(xmlBytesPtr);
 			}
 			return bSuccess;

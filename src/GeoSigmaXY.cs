@@ -1167,7 +1167,6 @@ namespace GeoSigmaDrawLib
         }
         public IntPtr GetLayerData(string layerName, bool bBoundary, bool bFault, bool bWell)
         {
-            IntPtr dwr = IntPtr.Zero;
             return GeoSigmaLib.GetLayerData(pView, layerName, bBoundary, bFault, bWell);
         }
         /// <summary>
@@ -1175,7 +1174,6 @@ namespace GeoSigmaDrawLib
         /// </summary>
         public IntPtr GetFirstMesh()        
         {
-            IntPtr pDrawer = IntPtr.Zero;
             return GeoSigmaLib.GetFirstMesh(pView);
         }
 
@@ -1184,7 +1182,6 @@ namespace GeoSigmaDrawLib
         /// </summary>
         public IntPtr GetKevFirstMesh()
         {
-            IntPtr pKevMesh = IntPtr.Zero;
             return GeoSigmaLib.GetKevFirstMesh(pView);
         }
 
@@ -1958,7 +1955,7 @@ namespace GeoSigmaDrawLib
         }
         public void PasteLayerEmbellish(string layerName)
         {
-            GeoSigmaLib.PasteLayerEmbellish(pView, layerName); ;
+            GeoSigmaLib.PasteLayerEmbellish(pView, layerName);
         }
 
         public string Statisc(string layerName, bool childNode, int statMode, int surfaceType)
@@ -2055,9 +2052,7 @@ namespace GeoSigmaDrawLib
 
         public string StatiscLayer(string layerName, ref Int64 position)
         {
-            string strInfo = GeoSigmaLib.StatiscLayer(pView, layerName);
-            Marshal.FreeBSTR(Marshal.StringToBSTR(strInfo));
-            return strInfo;
+            return GeoSigmaLib.StatiscLayer(pView, layerName);
         }
 
         public void ActiveElements(Int64[] positions)
@@ -4187,7 +4182,7 @@ namespace GeoSigmaDrawLib
 
         public static bool MarkLibraryLoopName(StringBuilder pathList)
         {
-            return GeoSigmaLib.MarkLibraryLoopName(pathList, pathList.Capacity + 1); ;
+            return GeoSigmaLib.MarkLibraryLoopName(pathList, pathList.Capacity + 1);
         }
 
         public static bool MarkLibraryLoopMark(String path, StringBuilder idList, StringBuilder nameList) 
@@ -5024,9 +5019,7 @@ namespace GeoSigmaDrawLib
     /// </summary>        
     public String WellGroupStatistic()
     {
-        String returnStr = GeoSigmaLib.WellGroupStatistic(pView);
-        Marshal.FreeBSTR(Marshal.StringToBSTR(returnStr));
-        return returnStr;
+        return GeoSigmaLib.WellGroupStatistic(pView);
     }
 
     /// <summary>

@@ -59,8 +59,7 @@ public static class NativeLibraryPathRegistrar
         string exePath = mainModule?.FileName;
         if (string.IsNullOrWhiteSpace(exePath))
         {
-            exePath = AppDomain.CurrentDomain.BaseDirectory;
-            return exePath;
+            return AppDomain.CurrentDomain.BaseDirectory;
         }
 
         return Path.GetDirectoryName(exePath) ?? throw new InvalidOperationException("可执行文件路径无效。");
