@@ -1258,8 +1258,7 @@ namespace GeoSigmaDrawLib
 
             return MarshalHelper.Call(elementData, (pBuff, nLen) =>
              {
-                 // The buffer length is cast to int for the native signature.
-                 return SetElement(this.pXy, pBuff, (int)nLen, position);
+                 return SetElement(this.pXy, pBuff, nLen, position);
              });
         }
 

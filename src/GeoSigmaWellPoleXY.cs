@@ -889,7 +889,7 @@ namespace GeoSigmaDrawLib
 		public static bool GetFaciesColor(string facies, ref Color fclr)
 		{
 			byte[] bytes = System.Text.Encoding.UTF8.GetBytes(facies);
-			uint cref = (uint)0xFFFFFF;
+			uint cref = 0xFFFFFF;
 			bool bSuccess = GeoSigmaLib.GetFaciesColor(bytes,bytes.Length, ref cref);
 			if (bSuccess)
 			{
