@@ -1723,8 +1723,8 @@ namespace GeoSigmaDrawLib
                 // of its own dimension, not of the whole grid.
                 double[] xValues = MarshalHelper.ToDoubleArray(ptrX, metaData.Rows);
                 double[] yValues = MarshalHelper.ToDoubleArray(ptrY, metaData.Columns);
-                double[] obj = MarshalHelper.ToDoubleArray(ptrZ, num);
-                return new MeshGridData(metaData, xValues, yValues, obj);
+                double[] zValues = MarshalHelper.ToDoubleArray(ptrZ, num);
+                return new MeshGridData(metaData, xValues, yValues, zValues);
             }
 
             // null means the map has no mesh, or reading it failed.

@@ -2172,7 +2172,7 @@ namespace GeoSigmaDrawLib
         public static extern bool DeleteSelectedWellObject(IntPtr pView);
 
         [DllImport(SIGMALIB, CallingConvention = CallingConvention.Cdecl)]
-        public static extern bool AddTrackAfterSelectedWellObject(IntPtr pView, int[] trackTypes, int trackNum, ref IntPtr pTrackHandArr, ref IntPtr pTrackTypeArr, ref int cout);
+        public static extern bool AddTrackAfterSelectedWellObject(IntPtr pView, int[] trackTypes, int trackNum, ref IntPtr pTrackHandArr, ref IntPtr pTrackTypeArr, ref int count);
 
         [DllImport(SIGMALIB, CallingConvention = CallingConvention.Cdecl)]
         public static extern bool SelectedTrackCombineLeftTrack(IntPtr pView);
@@ -2337,10 +2337,10 @@ namespace GeoSigmaDrawLib
         public static extern bool SetWellUndoRedoAction(IntPtr pView);
 
         [DllImport(SIGMALIB, CallingConvention = CallingConvention.Cdecl)]
-        public static extern bool GetWellStratificationClasses(ulong wellHandle, ref IntPtr bBuf, ref int namelen);
+        public static extern bool GetWellStratificationClasses(ulong wellHandle, ref IntPtr pBuf, ref int namelen);
 
         [DllImport(SIGMALIB, CallingConvention = CallingConvention.Cdecl)]
-        public static extern bool GetWellStratumClasses(ulong wellHandle, ref IntPtr bBuf, ref int namelen);
+        public static extern bool GetWellStratumClasses(ulong wellHandle, ref IntPtr pBuf, ref int namelen);
 
         [DllImport(SIGMALIB, CallingConvention = CallingConvention.Cdecl)]
         public static extern bool SetAddFaultPoint(IntPtr pView);

@@ -161,13 +161,13 @@ namespace GeoSigmaDrawLib
 			newttypes = new int[0];
 			nint pTrackHandArr = IntPtr.Zero;
 			nint pTrackTypeArr = IntPtr.Zero;
-			int cout = 0;
+			int count = 0;
 			bool bSuccess = false;
-			bSuccess = GeoSigmaLib.AddTrackAfterSelectedWellObject(this.pView, trackTypes, trackNum, ref pTrackHandArr, ref pTrackTypeArr, ref cout);
-			if(bSuccess && cout>0)
+			bSuccess = GeoSigmaLib.AddTrackAfterSelectedWellObject(this.pView, trackTypes, trackNum, ref pTrackHandArr, ref pTrackTypeArr, ref count);
+			if(bSuccess && count>0)
             {
-				newtrackHands = new ulong[cout];
-				for(int i=0;i<cout;i++)
+				newtrackHands = new ulong[count];
+				for(int i=0;i<count;i++)
                 {
 					newtrackHands[i] = (ulong)Marshal.ReadInt64(pTrackHandArr,i*8);
 				}
@@ -759,28 +759,28 @@ namespace GeoSigmaDrawLib
 		public static bool GetWellStratificationClasses(ulong wellHandle, out string[] NamesArr)
 		{
             NamesArr=new string[0];
-            nint bBuf = System.IntPtr.Zero;
+            nint pBuf = System.IntPtr.Zero;
 			int namelen = 0;
-			bool bSuccess = GeoSigmaLib.GetWellStratificationClasses(wellHandle, ref bBuf, ref namelen);
+			bool bSuccess = GeoSigmaLib.GetWellStratificationClasses(wellHandle, ref pBuf, ref namelen);
 			if (bSuccess&&namelen!=0)
 			{
-				String nameStr = Marshal.PtrToStringAnsi(bBuf, namelen);//返回的名称用字符竖线|分开的缓冲区
+				String nameStr = Marshal.PtrToStringAnsi(pBuf, namelen);//返回的名称用字符竖线|分开的缓冲区
 				NamesArr = nameStr.Split("|");//拆开名称数组获取不同类型的名称
-				GeoSigmaLib.FreeByteArray(bBuf);
+				GeoSigmaLib.FreeByteArray(pBuf);
 			}
 			return bSuccess;
 		}
 		public static bool GetWellStratumClasses(ulong wellHandle, out string[] NamesArr)
 		{
             NamesArr = new string[0];
-            nint bBuf = System.IntPtr.Zero;
+            nint pBuf = System.IntPtr.Zero;
 			int namelen = 0;
-			bool bSuccess = GeoSigmaLib.GetWellStratumClasses(wellHandle, ref bBuf, ref namelen);
+			bool bSuccess = GeoSigmaLib.GetWellStratumClasses(wellHandle, ref pBuf, ref namelen);
 			if (bSuccess && namelen != 0)
 			{
-				String nameStr = Marshal.PtrToStringAnsi(bBuf, namelen);//返回的名称用字符竖线|分开的缓冲区
+				String nameStr = Marshal.PtrToStringAnsi(pBuf, namelen);//返回的名称用字符竖线|分开的缓冲区
 				NamesArr = nameStr.Split("|");//拆开名称数组获取不同类型的名称
-				GeoSigmaLib.FreeByteArray(bBuf);
+				GeoSigmaLib.FreeByteArray(pBuf);
 			}
 			return bSuccess;
 		}

@@ -85,8 +85,8 @@ namespace GeoSigmaDrawLib
                 {
                     try
                     {
-                        var nameInfo = func();
-                        tcs.SetResult(nameInfo);
+                        var result = func();
+                        tcs.SetResult(result);
                     }
                     catch (Exception e)
                     {
@@ -118,8 +118,8 @@ namespace GeoSigmaDrawLib
                 {
                     try
                     {
-                        var nameInfo = func((TInput)state);
-                        tcs.SetResult(nameInfo);
+                        var result = func((TInput)state);
+                        tcs.SetResult(result);
                     }
                     catch (Exception e)
                     {
